@@ -1,0 +1,49 @@
+using Xunit;
+
+// One test a program, run as its README command runs it.
+public class ProgramTests
+{
+    [Fact]
+    public void Part002PrintsNoErrorAndADisplay()
+    {
+        string output = Programs.Run("002");
+        Assert.Contains("getError() gives 0", output);
+        Assert.Matches(@"getDisplay\(0\) gives -?[1-9]", output);
+    }
+
+    [Fact]
+    public void Part003PrintsNoError()
+    {
+        Assert.Contains("getError() gives 0", Programs.Run("003"));
+    }
+
+    [Fact]
+    public void Part004CompilesItsShaderAndTerminates()
+    {
+        string output = Programs.Run("004");
+        Assert.Contains("status = 1", output);
+        Assert.Contains("Finished termination", output);
+    }
+
+    [Fact]
+    public void Part005FindsTheLibrariesByTheirExactNames()
+    {
+        string output = Programs.Run("005");
+        Assert.Contains("getError() gives 0", output);
+        Assert.Matches(@"getDisplay\(0\) gives -?[1-9]", output);
+    }
+
+    [Fact]
+    public void Part007InitialisesWithConfigZeroAndTerminates()
+    {
+        string output = Programs.Run("007", "0");
+        Assert.Contains("Finished initialisation", output);
+        Assert.Contains("Finished termination", output);
+    }
+
+    [Fact]
+    public void Part008Finishes()
+    {
+        Assert.Contains("Finished ntcut", Programs.Run("008"));
+    }
+}
