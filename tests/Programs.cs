@@ -17,18 +17,33 @@ static class Programs
 
     public static string Run(string part, params string[] args)
     {
-        var start = new ProcessStartInfo(Path.Combine(Root, "run"))
-        {
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
+        var start = new ProcessStartInfo(Path.Combine(Root, "run"));
         start.ArgumentList.Add(part);
         foreach (string arg in args)
             start.ArgumentList.Add(arg);
+        return Output(start);
+    }
+
+    // 001's example game started from another folder of shaders, on the stand-ins that ./run uses.
+    public static string RunExampleFrom(string folder)
+    {
+        var start = new ProcessStartInfo("dotnet") { WorkingDirectory = folder };
+        start.ArgumentList.Add("run");
+        start.ArgumentList.Add("--project");
+        start.ArgumentList.Add(Path.Combine(Root, "001_VELVOLIA", "example"));
+        start.Environment["LD_LIBRARY_PATH"] = Path.Combine(Root, "stubs");
+        return Output(start);
+    }
+
+    static string Output(ProcessStartInfo start)
+    {
+        start.RedirectStandardOutput = true;
+        start.RedirectStandardError = true;
         using Process process = Process.Start(start);
+        var output = process.StandardOutput.ReadToEndAsync();
         var error = process.StandardError.ReadToEndAsync();
-        string output = process.StandardOutput.ReadToEnd();
-        process.WaitForExit();
-        return output + error.Result;
+        if (!process.WaitForExit(120000))
+            process.Kill(true);
+        return output.Result + error.Result;
     }
 }

@@ -89,6 +89,7 @@ namespace VELVOLIA
 		{
 			int res;
 			int[] context_attrs = { EGL_CONTEXT_CLIENT_VERSION, 2, EGL_NONE };
+		    bcm_host_init();
 		    Console.WriteLine("Starting initialisation");
 		    Console.WriteLine("Getting Error");
 		    glGetError();
