@@ -1,3 +1,5 @@
+using Seldario.Framework.Types;
+
 class Program
 {   
     private void go()

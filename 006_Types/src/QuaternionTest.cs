@@ -1,3 +1,4 @@
+using Microsoft.Xna.Framework;
 class QuaternionTest
 {
     public static void SetOne()

@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework;
 using TestVector3;
 using TestVector2;
 using TestVector4;
+using TestMatrix = Seldario.Framework.Types;
 
 class TestStructure
 {
