@@ -24,14 +24,17 @@ static class Programs
         return Output(start);
     }
 
-    // 001's example game started from another folder of shaders, on the stand-ins that ./run uses.
-    public static string RunExampleFrom(string folder)
+    // 001's example game started from another folder of shaders, on the stand-ins that ./run uses,
+    // on another X display if one is named.
+    public static string RunExampleFrom(string folder, string display = null)
     {
         var start = new ProcessStartInfo("dotnet") { WorkingDirectory = folder };
         start.ArgumentList.Add("run");
         start.ArgumentList.Add("--project");
         start.ArgumentList.Add(Path.Combine(Root, "001_VELVOLIA", "example"));
         start.Environment["LD_LIBRARY_PATH"] = Path.Combine(Root, "stubs");
+        if (display != null)
+            start.Environment["DISPLAY"] = display;
         return Output(start);
     }
 

@@ -27,6 +27,15 @@ public class VelvoliaTests
     }
 
     [Fact]
+    public void AWindowThatCannotOpenStopsTheGameLoudly()
+    {
+        string output = Programs.RunExampleFrom(Path.Combine(Programs.Root, "001_VELVOLIA", "example"), ":9999");
+        Assert.Contains("Couldn't initialise EGL", output);
+        Assert.Contains("GameWindow could not be initialised", output);
+        Assert.DoesNotContain("Effect Constructor", output);
+    }
+
+    [Fact]
     public void AGameWithNoGraphicsDeviceManagerDoesNotRun()
     {
         Exception e = Assert.Throws<Exception>(() => new Game().Run());
