@@ -19,7 +19,7 @@ static class XnaMissing
 
         public static void Transform(ref Matrix value, ref Quaternion rotation, out Matrix result)
         {
-            result = value * Matrix.CreateFromQuaternion(rotation);
+            result = Matrix.Transform(value, rotation);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using XnaMatrix = Microsoft.Xna.Framework.Matrix;
 using XnaPlane = Microsoft.Xna.Framework.Plane;
 using XnaQuaternion = Microsoft.Xna.Framework.Quaternion;
 using XnaVector3 = Microsoft.Xna.Framework.Vector3;
@@ -284,34 +285,10 @@ namespace Seldario.Framework.Types
                 rotation = XnaQuaternion.Identity;
                 return false;
             }
-            Matrix r = new Matrix(M11 / sx, M12 / sx, M13 / sx, 0f, M21 / sy, M22 / sy, M23 / sy, 0f,
-                                  M31 / sz, M32 / sz, M33 / sz, 0f, 0f, 0f, 0f, 1f);
-            // The largest of 4w^2, 4x^2, 4y^2, 4z^2 (from the trace) gives a stable root; the rest follow from it.
-            float trace = r.M11 + r.M22 + r.M33, root, half;
-            if (trace > 0f)
-            {
-                root = MathF.Sqrt(trace + 1f);
-                half = 0.5f / root;
-                rotation = new XnaQuaternion((r.M23 - r.M32) * half, (r.M31 - r.M13) * half, (r.M12 - r.M21) * half, 0.5f * root);
-            }
-            else if (r.M11 >= r.M22 && r.M11 >= r.M33)
-            {
-                root = MathF.Sqrt(1f + r.M11 - r.M22 - r.M33);
-                half = 0.5f / root;
-                rotation = new XnaQuaternion(0.5f * root, (r.M12 + r.M21) * half, (r.M13 + r.M31) * half, (r.M23 - r.M32) * half);
-            }
-            else if (r.M22 > r.M33)
-            {
-                root = MathF.Sqrt(1f + r.M22 - r.M11 - r.M33);
-                half = 0.5f / root;
-                rotation = new XnaQuaternion((r.M12 + r.M21) * half, 0.5f * root, (r.M23 + r.M32) * half, (r.M31 - r.M13) * half);
-            }
-            else
-            {
-                root = MathF.Sqrt(1f + r.M33 - r.M11 - r.M22);
-                half = 0.5f / root;
-                rotation = new XnaQuaternion((r.M13 + r.M31) * half, (r.M23 + r.M32) * half, 0.5f * root, (r.M12 - r.M21) * half);
-            }
+            TestQuaternion.Quaternion q = TestQuaternion.Quaternion.CreateFromRotationMatrix(new XnaMatrix(
+                M11 / sx, M12 / sx, M13 / sx, 0f, M21 / sy, M22 / sy, M23 / sy, 0f,
+                M31 / sz, M32 / sz, M33 / sz, 0f, 0f, 0f, 0f, 1f));
+            rotation = new XnaQuaternion(q.X, q.Y, q.Z, q.W);
             return true;
         }
 
@@ -437,14 +414,8 @@ namespace Seldario.Framework.Types
         /// <summary>Roll about Z, then pitch about X, then yaw about Y (built through the equivalent quaternion).</summary>
         public static Matrix CreateFromYawPitchRoll(float yaw, float pitch, float roll)
         {
-            float sy = MathF.Sin(yaw / 2f), cy = MathF.Cos(yaw / 2f);
-            float sp = MathF.Sin(pitch / 2f), cp = MathF.Cos(pitch / 2f);
-            float sr = MathF.Sin(roll / 2f), cr = MathF.Cos(roll / 2f);
-            return CreateFromQuaternion(new XnaQuaternion(
-                cy * sp * cr + sy * cp * sr,
-                sy * cp * cr - cy * sp * sr,
-                cy * cp * sr - sy * sp * cr,
-                cy * cp * cr + sy * sp * sr));
+            TestQuaternion.Quaternion q = TestQuaternion.Quaternion.CreateFromYawPitchRoll(yaw, pitch, roll);
+            return CreateFromQuaternion(new XnaQuaternion(q.X, q.Y, q.Z, q.W));
         }
 
         public static void CreateFromYawPitchRoll(float yaw, float pitch, float roll, out Matrix result)
@@ -459,7 +430,7 @@ namespace Seldario.Framework.Types
 
         public static void Transform(ref Matrix m, ref XnaQuaternion rotation, out Matrix result)
         {
-            result = m * CreateFromQuaternion(rotation);
+            result = Transform(m, rotation);
         }
 
         // Orientation from basis vectors
@@ -482,18 +453,21 @@ namespace Seldario.Framework.Types
             result = CreateWorld(position, forward, up);
         }
 
-        public static Matrix CreateBillboard(XnaVector3 objectPosition, XnaVector3 cameraPosition, XnaVector3 cameraUpVector, XnaVector3? cameraForwardVector)
+        // From the camera to the object; with the two (almost) together, along the camera's forward instead.
+        private static XnaVector3 Look(XnaVector3 objectPosition, XnaVector3 cameraPosition, XnaVector3? cameraForwardVector)
         {
-            // Camera and object (almost) together: look along the camera's forward instead.
             XnaVector3 look = objectPosition - cameraPosition;
             if (look.LengthSquared() < 0.0001f)
             {
-                look = cameraForwardVector.HasValue ? -cameraForwardVector.Value : XnaVector3.Forward;
+                return cameraForwardVector.HasValue ? -cameraForwardVector.Value : XnaVector3.Forward;
             }
-            else
-            {
-                look.Normalize();
-            }
+            look.Normalize();
+            return look;
+        }
+
+        public static Matrix CreateBillboard(XnaVector3 objectPosition, XnaVector3 cameraPosition, XnaVector3 cameraUpVector, XnaVector3? cameraForwardVector)
+        {
+            XnaVector3 look = Look(objectPosition, cameraPosition, cameraForwardVector);
             XnaVector3 right = XnaVector3.Normalize(XnaVector3.Cross(cameraUpVector, look));
             return FromRows(right, XnaVector3.Cross(look, right), look, objectPosition);
         }
@@ -505,16 +479,7 @@ namespace Seldario.Framework.Types
 
         public static Matrix CreateConstrainedBillboard(XnaVector3 objectPosition, XnaVector3 cameraPosition, XnaVector3 rotateAxis, XnaVector3? cameraForwardVector, XnaVector3? objectForwardVector)
         {
-            // Camera and object (almost) together: look along the camera's forward instead.
-            XnaVector3 look = objectPosition - cameraPosition;
-            if (look.LengthSquared() < 0.0001f)
-            {
-                look = cameraForwardVector.HasValue ? -cameraForwardVector.Value : XnaVector3.Forward;
-            }
-            else
-            {
-                look.Normalize();
-            }
+            XnaVector3 look = Look(objectPosition, cameraPosition, cameraForwardVector);
             // When the camera looks (nearly) along the axis, turn towards a forward vector instead.
             const float parallel = 0.9982547f;
             if (Math.Abs(XnaVector3.Dot(rotateAxis, look)) > parallel)
