@@ -33,13 +33,11 @@ public class ProgramTests
         Assert.Matches(@"getDisplay\(0\) gives -?[1-9]", output);
     }
 
-    // MonoGame's Vector4.Transform by a Quaternion throws, which ends the run in Vector4's first set:
-    // every check up to there compares the project's types with XNA's.
     [Fact]
     public void Part006TypesAgreeWithXna()
     {
         string output = Programs.Run("006");
-        Assert.Contains("Starting Vector4 test set one", output);
+        Assert.Matches(@"Total tests = \d+, perfect = \d+, ok = \d+, failures = 0", output);
         Assert.DoesNotContain(" different", output);
     }
 
