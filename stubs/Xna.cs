@@ -44,14 +44,14 @@ static class XnaMissing
 
     static bool Vector2Transform(ref Vector2 value, ref Quaternion rotation, ref Vector4 result)
     {
-        result = new Vector4(Vector3.Transform(new Vector3(value, 0), rotation), 1);
-        return false;
+        Vector4 point = new Vector4(value, 0, 1);
+        return Vector4Transform(ref point, ref rotation, ref result);
     }
 
     static bool Vector3Transform(ref Vector3 value, ref Quaternion rotation, ref Vector4 result)
     {
-        result = new Vector4(Vector3.Transform(value, rotation), 1);
-        return false;
+        Vector4 point = new Vector4(value, 1);
+        return Vector4Transform(ref point, ref rotation, ref result);
     }
 
     static bool Vector4Transform(ref Vector4 value, ref Quaternion rotation, ref Vector4 result)
