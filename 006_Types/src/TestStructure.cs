@@ -31,8 +31,7 @@ class TestStructure
 
 	public static string right(float v)
 	{
-		string a = "                  " + v.ToString("f8");
-		return a.Substring(a.Length - 12);
+		return " " + v.ToString("f8").PadLeft(11);
 	}
 		
 	public static void showmatrix (Matrix mat)

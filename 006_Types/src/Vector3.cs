@@ -163,6 +163,14 @@ namespace TestVector3
             }
         }
 
+        public static void Transform(Vector3[] source, int sourceIndex, ref Quaternion q, Vector3[] destination, int destinationIndex, int length)
+        {
+            for (int i = 0; i < length; ++i)
+            {
+                destination[destinationIndex + i] = Transform(source[sourceIndex + i], q);
+            }
+        }
+
         public static Vector3 Negate(Vector3 v) => -v;
         public static void Negate(ref Vector3 v, out Vector3 result) => result = -v;
         public static Vector3 Add(Vector3 a, Vector3 b) => a + b;
@@ -175,6 +183,8 @@ namespace TestVector3
         public static void Multiply(ref Vector3 a, float s, out Vector3 result) => result = a * s;
         public static Vector3 Divide(Vector3 a, Vector3 b) => a / b;
         public static void Divide(ref Vector3 a, ref Vector3 b, out Vector3 result) => result = a / b;
+        public static Vector3 Divide(Vector3 a, float s) => a / s;
+        public static void Divide(ref Vector3 a, float s, out Vector3 result) => result = a / s;
 
         public static Vector3 operator -(Vector3 v) => new Vector3(-v.X, -v.Y, -v.Z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);

@@ -355,8 +355,8 @@ class Vector3Test {
         {
             bvout[n] = TestVector3.Vector3.Zero;
         }
-        Vector3.Transform(vin, 1, ref mat, vout, 0, 2);
-        TestVector3.Vector3.Transform(bvin, 1, ref bmat, bvout, 0, 2);
+        Vector3.Transform(vin, 1, ref quat, vout, 0, 2);
+        TestVector3.Vector3.Transform(bvin, 1, ref quat, bvout, 0, 2);
         for (int n = 0; n < vout.Length; n++)
         {
             TestStructure.check("Transform partial array quaternion .. " + n, vout[n], bvout[n]);
@@ -403,9 +403,9 @@ class Vector3Test {
         Vector3.Divide(ref m1, ref m2, out dvdv);
         TestVector3.Vector3.Divide(ref bm1, ref bm2, out bdvdv);
         TestStructure.check("Divide (static)", dvdv, bdvdv);
-        TestStructure.check("Divide (scalar)", Vector3.Divide(m1, m2), TestVector3.Vector3.Divide(bm1, bm2));
-        Vector3.Divide(ref m1, ref m2, out dvds);
-        TestVector3.Vector3.Divide(ref bm1, ref bm2, out bdvds);
+        TestStructure.check("Divide (scalar)", Vector3.Divide(m1, 2.22f), TestVector3.Vector3.Divide(bm1, 2.22f));
+        Vector3.Divide(ref m1, 2.22f, out dvds);
+        TestVector3.Vector3.Divide(ref bm1, 2.22f, out bdvds);
         TestStructure.check("Divide (scalar, static)", dvds, bdvds);
         TestStructure.check("Unary -", -m1, -bm1);
         //stest comparison operators

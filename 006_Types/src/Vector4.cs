@@ -75,6 +75,11 @@ namespace TestVector4
             return a.X * b.X + a.Y * b.Y + a.Z * b.Z + a.W * b.W;
         }
 
+        public static void Dot(ref Vector4 a, ref Vector4 b, out float result)
+        {
+            result = Dot(a, b);
+        }
+
         // The squares are summed in the order XNA sums them, so the float result matches it.
         public static float DistanceSquared(Vector4 a, Vector4 b)
         {
@@ -390,6 +395,16 @@ namespace TestVector4
         public static Vector4 operator *(float scale, Vector4 v)
         {
             return v * scale;
+        }
+
+        public static Vector4 operator /(Vector4 a, Vector4 b)
+        {
+            return Divide(a, b);
+        }
+
+        public static Vector4 operator /(Vector4 v, float divider)
+        {
+            return Divide(v, divider);
         }
     }
 }

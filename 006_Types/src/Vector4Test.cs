@@ -103,8 +103,8 @@ class Vector4Test {
         TestStructure.check("Dot", Microsoft.Xna.Framework.Vector4.Dot(mv4base1, mv4base11), TestVector4.Vector4.Dot(kmv4base1, kmv4base11));
         float mf3;
         float kf3;
-        Microsoft.Xna.Framework.Vector4.DistanceSquared(ref mv4base1, ref mv4base11, out mf3);
-        TestVector4.Vector4.DistanceSquared(ref kmv4base1, ref kmv4base11, out kf3);
+        Microsoft.Xna.Framework.Vector4.Dot(ref mv4base1, ref mv4base11, out mf3);
+        TestVector4.Vector4.Dot(ref kmv4base1, ref kmv4base11, out kf3);
         TestStructure.check("Dot (static)", mf3, kf3);
 
         mv4base12 = new Microsoft.Xna.Framework.Vector4(5f, 2f, 3f, 4f);
@@ -430,7 +430,7 @@ class Vector4Test {
         TestStructure.check("Operator *", mv41 * mv42, kmv41 * kmv42);
         TestStructure.check("Operator *", mv41 * 3f, kmv41 * 3f);
         TestStructure.check("Operator *", 5f * mv42, 5f * kmv42);
-        TestStructure.check("Operator /", mv41 * mv42, kmv41 * kmv42);
-        TestStructure.check("Operator /", mv41 * 3.2f, kmv41 * 3.2f);
+        TestStructure.check("Operator /", mv41 / mv42, kmv41 / kmv42);
+        TestStructure.check("Operator /", mv41 / 3.2f, kmv41 / 3.2f);
     }
 }
