@@ -284,7 +284,7 @@ public class HelloWorld {
 		
 		System.Console.WriteLine("Starting termination");
 		System.Console.WriteLine("Clearing current surface and context");
-		eglMakeCurrent(EGL_NO_DISPLAY,EGL_NO_SURFACE, EGL_NO_SURFACE, EGL_NO_CONTEXT);
+		eglMakeCurrent(display,EGL_NO_SURFACE, EGL_NO_SURFACE, EGL_NO_CONTEXT);
 		System.Console.WriteLine("Cleared current surface and context");
 		
 		int r;
@@ -618,8 +618,11 @@ public class HelloWorld {
 		
 		HelloWorld h = new HelloWorld();
 		
-		h.Initialise();
-		h.CreateProgram();
+		if (!h.Initialise()) return;
+		if (h.CreateProgram() == GL_FALSE) {
+			h.Terminate();
+			return;
+		}
 		for (int i = 0; i < 100; i++) {
 			h.Render();
 		}
