@@ -27,6 +27,17 @@ public class VelvoliaTests
     }
 
     [Fact]
+    public void ShadersThatFailToLinkStopTheGame()
+    {
+        string folder = Directory.CreateTempSubdirectory().FullName;
+        File.Copy(Path.Combine(Programs.Root, "001_VELVOLIA", "example", "vertex.txt"), Path.Combine(folder, "vertex.txt"));
+        File.WriteAllText(Path.Combine(folder, "pixel.txt"), "precision mediump float;\nvarying vec4 colour;\nvoid main()\n{\n   gl_FragColor = colour;\n}\n");
+        string output = Programs.RunExampleFrom(folder);
+        Assert.Contains("Failed to link program.", output);
+        Assert.DoesNotContain("Apply", output);
+    }
+
+    [Fact]
     public void AWindowThatCannotOpenStopsTheGameLoudly()
     {
         string output = Programs.RunExampleFrom(Path.Combine(Programs.Root, "001_VELVOLIA", "example"), ":9999");

@@ -162,6 +162,7 @@ namespace VELVOLIA
                 Console.WriteLine();
                 Console.WriteLine("aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa");
                 glDeleteShader(vs);
+                throw new Exception("Failed to create a vertex shader.");
             }
 
             fs = glCreateShader(GL_FRAGMENT_SHADER);
@@ -174,6 +175,7 @@ namespace VELVOLIA
                 Console.WriteLine("Failed to create a fragment shader.\n");
                 glDeleteShader(vs);
                 glDeleteShader(fs);
+                throw new Exception("Failed to create a fragment shader.");
             }
 
             po = glCreateProgram();
@@ -192,6 +194,7 @@ namespace VELVOLIA
                 glDeleteProgram(po);
                 glDeleteShader(vs);
                 glDeleteShader(fs);
+                throw new Exception("Failed to link program.");
             }
             glDeleteShader(vs);
             glDeleteShader(fs);

@@ -61,6 +61,10 @@ namespace VELVOLIA
 		       ref VC_RECT_T src_rect, int DISPMANX_PROTECTION_NONE, int alpha, int clamp, int transform);
 		[DllImport("libbcm_host", EntryPoint="vc_dispmanx_update_submit_sync")]
 		static extern void vc_dispmanx_update_submit_sync(IntPtr dispman_update);
+		[DllImport("libbcm_host", EntryPoint="vc_dispmanx_element_remove")]
+		static extern int vc_dispmanx_element_remove(IntPtr dispman_update, IntPtr dispman_element);
+		[DllImport("libbcm_host", EntryPoint="vc_dispmanx_display_close")]
+		static extern int vc_dispmanx_display_close(IntPtr dispman_display);
 		[DllImport("libbcm_host", EntryPoint="bcm_host_init")]
 		static extern void bcm_host_init();
 		[DllImport("libEGL", EntryPoint="eglDestroyContext")]
@@ -187,7 +191,7 @@ namespace VELVOLIA
 		{
 		    Console.WriteLine("Starting termination");
 		    Console.WriteLine("Clearing current surface and context");
-		    eglMakeCurrent(EGL_NO_DISPLAY, EGL_NO_SURFACE, EGL_NO_SURFACE, EGL_NO_CONTEXT);
+		    eglMakeCurrent(display, EGL_NO_SURFACE, EGL_NO_SURFACE, EGL_NO_CONTEXT);
 		    Console.WriteLine("Cleared current surface and context");
 		    int res;
 		    if (context != EGL_NO_CONTEXT)
@@ -232,7 +236,23 @@ namespace VELVOLIA
 			}
 			EGLInitialised = false;
 		    }
+		    RemoveElement();
 		    Console.WriteLine("Finished termination");
+		}
+		void RemoveElement()
+		{
+		    if (dispman_element != (IntPtr)0)
+		    {
+			dispman_update = vc_dispmanx_update_start(0);
+			vc_dispmanx_element_remove(dispman_update, dispman_element);
+			vc_dispmanx_update_submit_sync(dispman_update);
+			dispman_element = (IntPtr)0;
+		    }
+		    if (dispman_display != (IntPtr)0)
+		    {
+			vc_dispmanx_display_close(dispman_display);
+			dispman_display = (IntPtr)0;
+		    }
 		}
 
 		public IntPtr Handle
@@ -253,6 +273,7 @@ namespace VELVOLIA
 			eglDestroySurface (display,surface);
 			eglDestroyContext (display,context);
 			eglTerminate (display);
+			RemoveElement();
 		    }
 		}
 }

@@ -106,6 +106,7 @@ namespace VELVOLIA
 
 		public void Dispose ()
 		{
+			game_register.Remove(my_registration);
 		}
 		private class game_registration
 		{
