@@ -40,6 +40,12 @@ uintptr_t vc_dispmanx_display_open(uint32_t device)
   return x_display ? (uintptr_t)DefaultRootWindow(x_display) : 0;
 }
 
+/* The display is the root window, which is not the caller's to destroy: closing it releases nothing. */
+int vc_dispmanx_display_close(uintptr_t display)
+{
+  return x_display && display ? 0 : -1;
+}
+
 uintptr_t vc_dispmanx_update_start(int32_t priority)
 {
   (void)priority;
@@ -57,6 +63,14 @@ uintptr_t vc_dispmanx_element_add(uintptr_t update, uintptr_t display, int32_t l
                                       dest_rect->width, dest_rect->height, 0, 0, 0);
   XMapWindow(x_display, window);
   return (uintptr_t)window;
+}
+
+int vc_dispmanx_element_remove(uintptr_t update, uintptr_t element)
+{
+  if (!x_display || !update || !element)
+    return -1;
+  XDestroyWindow(x_display, (Window)element);
+  return 0;
 }
 
 int vc_dispmanx_update_submit_sync(uintptr_t update)

@@ -50,8 +50,18 @@ public class ProgramTests
     }
 
     [Fact]
+    public void Part007InitialisesWithALaterConfig()
+    {
+        string output = Programs.Run("007", "1");
+        Assert.Contains("Finished initialisation", output);
+        Assert.Contains("Finished termination", output);
+    }
+
+    [Fact]
     public void Part008Finishes()
     {
-        Assert.Contains("Finished ntcut", Programs.Run("008"));
+        string output = Programs.Run("008");
+        Assert.Contains("Finished ntcut", output);
+        Assert.DoesNotContain("failed to make shader", output);
     }
 }

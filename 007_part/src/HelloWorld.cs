@@ -254,7 +254,7 @@ public class HelloWorld {
   void Terminate() {
     Console.WriteLine("Starting termination");
     Console.WriteLine("Clearing current surface and context");
-    eglMakeCurrent(EGL_NO_DISPLAY, EGL_NO_SURFACE, EGL_NO_SURFACE, EGL_NO_CONTEXT);
+    eglMakeCurrent(display, EGL_NO_SURFACE, EGL_NO_SURFACE, EGL_NO_CONTEXT);
     Console.WriteLine("Cleared current surface and context");
 
     int status;
@@ -366,14 +366,14 @@ public class HelloWorld {
     };
 
     // select a config
-    IntPtr[] configs = new IntPtr[1];
+    IntPtr[] configs = new IntPtr[conf + 1];
     for (int i = 0; i < configs.Length;i++) {
       configs[i] = IntPtr.Zero;
     }
     int num_config;
 
     // Getting configs is buggy, so using the old method of choosing them
-    status = eglChooseConfig(display, attribute_list2, configs, 1, out num_config);
+    status = eglChooseConfig(display, attribute_list2, configs, configs.Length, out num_config);
     if (status == EGL_FALSE) {
       Console.WriteLine("Couldn't get a suitable configuration");
       Terminate();
@@ -437,7 +437,7 @@ public class HelloWorld {
 
     // Create surface
     Console.WriteLine("Creating a display surface");
-    surface = eglCreateWindowSurface(display, configs[0], ref nativewindow, null);
+    surface = eglCreateWindowSurface(display, configs[conf], ref nativewindow, null);
     if (surface == EGL_NO_SURFACE) {
       Console.WriteLine("Couldn't create display surface");
       Terminate();
@@ -560,7 +560,10 @@ public class HelloWorld {
     Console.WriteLine("Hello World: "+conf);
     bcm_host_init();
     HelloWorld helloworld = new HelloWorld();
-    helloworld.Initialise(conf);
+    if (!helloworld.Initialise(conf)) {
+      bcm_host_deinit();
+      return;
+    }
     for (int i=0;i<300;i++) {
       helloworld.Render();
     }

@@ -69,6 +69,7 @@ public class ntcut
 	private const int EGL_RENDERABLE_TYPE = 0x3040;
 	private const int EGL_MATCH_NATIVE_PIXMAP = 0x3041;
 	private const int EGL_CONFORMANT = 0x3042;
+	private const int EGL_CONTEXT_CLIENT_VERSION = 0x3098;
 
 	private const int EGL_WINDOW_BIT = 0x0004;
 
@@ -240,6 +241,20 @@ public class ntcut
 		{
 			eglTerminate(display);
 			initialised = false;
+		}
+
+		if (dispman_element != (IntPtr)0)
+		{
+			dispman_update = vc_dispmanx_update_start(10);
+			vc_dispmanx_element_remove(dispman_update,dispman_element);
+			vc_dispmanx_update_submit_sync(dispman_update);
+			dispman_element = (IntPtr)0;
+		}
+
+		if (dispman_display != (IntPtr)0)
+		{
+			vc_dispmanx_display_close(dispman_display);
+			dispman_display = (IntPtr)0;
 		}
 	}
 
@@ -433,7 +448,7 @@ public class ntcut
 			return;
 		}
 
-		context = eglCreateContext(display,configs[0],EGL_NO_CONTEXT,null);
+		context = eglCreateContext(display,configs[0],EGL_NO_CONTEXT,new Int32[] { EGL_CONTEXT_CLIENT_VERSION, 2, EGL_NONE });
 		if (context == EGL_NO_CONTEXT)
 		{
 			System.Console.WriteLine("Failed to create context");
