@@ -155,13 +155,7 @@ namespace TestVector3
             }
         }
 
-        public static void Transform(Vector3[] source, ref Quaternion q, Vector3[] destination)
-        {
-            for (int i = 0; i < source.Length; ++i)
-            {
-                destination[i] = Transform(source[i], q);
-            }
-        }
+        public static void Transform(Vector3[] source, ref Quaternion q, Vector3[] destination) => Transform(source, 0, ref q, destination, 0, source.Length);
 
         public static void Transform(Vector3[] source, int sourceIndex, ref Quaternion q, Vector3[] destination, int destinationIndex, int length)
         {
