@@ -139,23 +139,21 @@ namespace VELVOLIA
 		    res = eglBindAPI(EGL_OPENGL_ES_API);
 		    Console.WriteLine("Setting native window pointer to the form window");
 		    Console.WriteLine("Creating a display surface");
-		    int forcedImageSize = preferedwidth;
-		    int forcedImageHeight = preferedheight;
 		    dst_rect.x = 0;
 		    dst_rect.y = 0;
-		    dst_rect.width = forcedImageSize;
-		    dst_rect.height = forcedImageHeight;
+		    dst_rect.width = preferedwidth;
+		    dst_rect.height = preferedheight;
 		    src_rect.x = 0;
 		    src_rect.y = 0;
-		    src_rect.width = forcedImageSize << 16;
-		    src_rect.height = forcedImageHeight << 16;
+		    src_rect.width = preferedwidth << 16;
+		    src_rect.height = preferedheight << 16;
 		    dispman_display = vc_dispmanx_display_open(0);
 		    dispman_update = vc_dispmanx_update_start(0);
 		    dispman_element = vc_dispmanx_element_add(dispman_update, dispman_display, 0,
 		       ref dst_rect, 0, ref src_rect, EGL_FALSE, 0, 0, 0);
 		    nativewindow.element = dispman_element;
-		    nativewindow.width = forcedImageSize;
-		    nativewindow.height = forcedImageHeight;
+		    nativewindow.width = preferedwidth;
+		    nativewindow.height = preferedheight;
 		    vc_dispmanx_update_submit_sync(dispman_update);
 			surface = eglCreateWindowSurface(display, configs[0], ref nativewindow, null);
 		    if (surface == EGL_NO_SURFACE)
@@ -261,8 +259,7 @@ namespace VELVOLIA
 		}
 		public int SwapBuffers()
 		{
-			int res=eglSwapBuffers(display,surface);
-			return res;
+			return eglSwapBuffers(display,surface);
 		}
 		    public void EndDraw()
 		    {
