@@ -215,14 +215,8 @@ namespace VELVOLIA
         public void Apply()
         {
             Console.WriteLine("Apply");
-            Matrix world;
-            Matrix view;
-            Matrix proj;
-
-            world = World;
-            view = View;
-            proj = Projection;
-            Matrix mvp = world * view * proj;
+            Matrix world = World;
+            Matrix mvp = world * View * Projection;
             glUseProgram(programObject);
 
             glUniformMatrix4fv(mvpLoc, 1, GL_FALSE, ref mvp);
