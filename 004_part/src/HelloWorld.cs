@@ -582,8 +582,7 @@ public class HelloWorld {
            
            
            // success, setup GL things
-           int location = glGetAttribLocation(programObject, "vertPosition");
-           vertLoc = (uint)location;
+           vertLoc = (uint)glGetAttribLocation(programObject, "vertPosition");
        
        return GL_TRUE;
     }

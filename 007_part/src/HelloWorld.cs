@@ -542,8 +542,7 @@ public class HelloWorld {
 
       programObject = programObj;
 
-      int o = glGetAttribLocation(programObject, "vertPosition");
-      vertLoc = (uint)o;
+      vertLoc = (uint)glGetAttribLocation(programObject, "vertPosition");
 
       return GL_TRUE;
   }
