@@ -403,10 +403,10 @@ public class HelloWorld {
     Console.WriteLine("Created EGL context");
 
     // Get screen size
-    uint sw1, sw2;
-    status = graphics_get_display_size(1, out sw1,out sw2);
+    uint display_width, display_height;
+    status = graphics_get_display_size(1, out display_width,out display_height);
 
-    Console.WriteLine("Got width = "+sw1+", height = "+sw2);
+    Console.WriteLine("Got width = "+display_width+", height = "+display_height);
 
     int dst_width = 256;
     int dst_height = 512;
