@@ -474,8 +474,7 @@ public class ntcut
 			return;
 		}
 
-		IntPtr shader = (IntPtr)99;
-		shader=glCreateShader(GL_VERTEX_SHADER);
+		IntPtr shader = glCreateShader(GL_VERTEX_SHADER);
 		error = glGetError();
 		System.Console.WriteLine("Attempted to make shader => "+((int)shader).ToString());
 		System.Console.WriteLine("error reported is "+error.ToString());
@@ -489,7 +488,7 @@ public class ntcut
 		}
 
 
-		Thread.Sleep((int)(1000*2)); // wait for two seconds to see the colours
+		Thread.Sleep(1000*2); // wait for two seconds to see the colours
 
 		int frames = 100;
 		while (frames-->0)
@@ -500,7 +499,7 @@ public class ntcut
 			eglSwapBuffers(display,surface);
 		}
 
-		Thread.Sleep((int)(1000*2)); // wait for two seconds to see the colours
+		Thread.Sleep(1000*2); // wait for two seconds to see the colours
 
 		// Cleanup
 		System.Console.WriteLine("Cleanup");
